@@ -12,9 +12,9 @@ namespace DrawMethod_ZT_DB_0
 			return (
 				new string[]{ "ZT_DB_0" }, 
 				(s, d, tempIds)=> {
-					//DBH 上道宽
+					//DBH 上道高
 					//DBL 上道长
-					//DBW 上道高
+					//DBW 上道宽
 					double DBH1 = d["DBH1"];
 					double DBH2 = d["DBH2"];
 					double DBH3 = d["DBH3"];
