@@ -41,9 +41,9 @@ namespace DrawMethod_ZT_DB_0
 					//计算顶点坐标
 					double FYP3y = DBH1 - FYW3 * Math.Tan(rightAngle);
 					double FYP3y2 = DBH1 - FYW2 * Math.Tan(rightAngle);
-					double FYP3yp = y0 + DBW1end + (DBL1 + DBL2) * Math.Tan(Math.PI / 2 - leftAngle);
-					double FYP3yp3 = y0 + DBW1end + (DBL1 + DBL2 + FYW3) * Math.Tan(Math.PI / 2 - leftAngle);
-					double FYP3yp5 = y0 + DBW1end + (DBL1 + DBL2 + FYW2) * Math.Tan(Math.PI / 2 - leftAngle);
+					double FYP3yp = y0 + DBW1end + lowH * Math.Tan(Math.PI / 2 - leftAngle);
+					double FYP3yp3 = y0 + DBW1end + (lowH + FYW3) * Math.Tan(Math.PI / 2 - leftAngle);
+					double FYP3yp5 = y0 + DBW1end + (lowH + FYW2) * Math.Tan(Math.PI / 2 - leftAngle);
 					double zp4 = zPi;
 					double zp5 = zPi;
 					double zp6 = zPi;
